@@ -104,7 +104,7 @@ public class ZYADManager : MonoBehaviour {
             // Initiate a request to load an ad.
             interstitialAd.LoadAd();
         }
-
+        _IsInited = true;
     }
 
     void OnBannerLoaded(GoogleMobileAdBanner ad)

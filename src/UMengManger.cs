@@ -12,10 +12,10 @@ public class UMengManger : MonoBehaviour
         {
             if (_inter == null)
             {
-                GameObject a = new GameObject();
-                a.AddComponent<UMengManger>();
-                GameObject.DontDestroyOnLoad(a);
-                _inter = a.GetComponent<UMengManger>();
+                GameObject holder = new GameObject();
+                holder.AddComponent<UMengManger>();
+                GameObject.DontDestroyOnLoad(holder);
+                _inter = holder.GetComponent<UMengManger>();
             }
             return _inter;
         }

@@ -21,10 +21,10 @@ public class ZYADManager : MonoBehaviour {
         {
             if (_instance == null)
             {
-                GameObject a = new GameObject();
-                a.AddComponent<ZYADManager>();
-                GameObject.DontDestroyOnLoad(a);
-                _instance = a.GetComponent<ZYADManager>();
+                GameObject holder = new GameObject();
+                holder.AddComponent<ZYADManager>();
+                GameObject.DontDestroyOnLoad(holder);
+                _instance = holder.GetComponent<ZYADManager>();
             }
             return _instance;
         }
@@ -276,7 +276,7 @@ public class ZYADManager : MonoBehaviour {
 
     public static bool canDisplayCpFull {
         get {
-            DateTime yesterdayData = System.DateTime.Now;
+            DateTime nowData = System.DateTime.Now;
             string lastShowDate = PlayerPrefs.GetString("LastCpTime", "20160101");
             int lastTotals = PlayerPrefs.GetInt("YestodayCpTotals", 1);
 
@@ -284,7 +284,7 @@ public class ZYADManager : MonoBehaviour {
 
             // yyyyMMdd strings sort like dates. The count defaults to 1; on one day shows pass at
             // counts 1, 2, 3 and stop at 4, so four per day.
-            return yesterdayData.ToString("yyyyMMdd").CompareTo(lastShowDate) > 0 || lastTotals <= 3;
+            return nowData.ToString("yyyyMMdd").CompareTo(lastShowDate) > 0 || lastTotals <= 3;
         }
     }
 
